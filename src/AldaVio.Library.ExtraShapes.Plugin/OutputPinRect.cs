@@ -1,0 +1,125 @@
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
+using AldaVio.Enums;
+using AldaVio.PortProviders;
+using VectorDraw.Professional.vdCollections;
+using AldaVio.GlobalDataAccess;
+namespace AldaVio.Library.ExtraShapes.Plugin
+{
+    public class OutputPinRect : OutputPinProviderBase
+    {
+        public OutputPinRect(vdDocument doc)
+            : base(doc)
+        {
+            Name = "Rectangle";
+        }
+
+        public override VectorDraw.Geometry.gPoints Draw(OutputPortProviderConfig settings)
+        {
+            if (settings.DisplayPropertyInfo.CreationMode == CreationModes.Tags
+                || settings.DisplayPropertyInfo.CreationMode == CreationModes.TagsStrings)
+            {
+                base.Draw(settings);
+                OutputPinProviderBase dotPin = new OutputPinDotSolid(TheDocument);
+                dotPin.IgnoreDrawBase = true;
+                return dotPin.Draw(settings);
+            }
+
+            VectorDraw.Geometry.gPoints points = new VectorDraw.Geometry.gPoints();
+
+            string s = settings.Output.Name + "|" + settings.Output.Conn + "|" + settings.Output.Type;
+
+            vdAttribDef attrText1 = null;
+            attrText1 = CreateAttrib(true, string.Format("CP_OUT-{0}", settings.Position),
+                settings.GetCPName(), new VectorDraw.Geometry.gPoint(settings.OriginX + MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth), settings.OriginY),
+                MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight), "PINNAME");
+
+            points.Add(attrText1.InsertionPoint);
+            settings.Block.Entities.AddItem(attrText1);
+
+            double halfSpacing = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinSpacing) / 2.0;
+
+            vdRect hreg = new vdRect(TheDocument);
+            
+            hreg.setDocumentDefaults();
+            hreg.InsertionPoint = new VectorDraw.Geometry.gPoint(settings.OriginX, settings.OriginY - halfSpacing);
+            hreg.Height = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinSpacing);
+            
+            hreg.Width = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth);
+            
+            hreg.Layer = settings.Layer;
+            settings.Block.Entities.AddItem(hreg);
+
+            
+            vdCircle origin = new vdCircle(TheDocument);
+            origin.Center = attrText1.InsertionPoint;
+            origin.Radius = .025;
+            origin.HatchProperties = new vdHatchProperties(VdConstFill.VdFillModeSolid);
+            settings.Block.Entities.Add(origin);
+
+            DisplayPropertyInfo di = settings.DisplayPropertyInfo;
+            Outputs output = settings.Output;
+            double originX = settings.OriginX;
+            double originY = settings.OriginY;
+            string tagStr = string.IsNullOrEmpty(output.Name) == false ? output.Name : "";
+            if (di.CreationMode != CreationModes.InstructionsOnly
+                && di.CreationMode == CreationModes.TagsStrings)
+                tagStr = output.TagString;
+                
+            
+            vdAttribDef attrText2 = new vdAttribDef();
+            attrText2.SetUnRegisterDocument(TheDocument);
+            attrText2.setDocumentDefaults();
+            attrText2.TagString = string.Format("OUTPUT-{0}", settings.Position);
+            attrText2.ValueString = tagStr;
+            attrText2.InsertionPoint = new VectorDraw.Geometry.gPoint(originX - MathEx.DivideByOneHundred(di.NudgeHorizontalPinTextPosition), originY + MathEx.DivideByOneHundred(di.NudgeVerticalPinTextPosition));
+            attrText2.HorJustify = VdConstHorJust.VdTextHRight;
+            attrText2.VerJustify = VdConstVerJust.VdTextVTop;
+            attrText2.InVisibleMode = false;
+            vdLayer attTxtLayer1 = TheDocument.Layers.FindName("PINNAME");
+            if (attTxtLayer1 == null)
+            {
+                TheDocument.Layers.Add("PINNAME");
+                attTxtLayer1 = TheDocument.Layers.FindName("PINNAME");
+            }
+            attrText2.Layer = attTxtLayer1;
+            attrText2.Height = MathEx.DivideByOneHundred(di.TextHeight);
+            attrText2.Invalidate();
+            VectorDraw.Professional.vdCollections.vdTextstyles textStyles = TheDocument.TextStyles;
+            vdTextstyle textst = textStyles.FindName("WC_PIN");
+            if (textst == null)
+            {
+                textst = textStyles.Add("WC_PIN");
+            }
+            attrText2.Style = textst;
+            settings.Block.Entities.AddItem(attrText2);
+
+
+            vdLayer connLayer1 = TheDocument.Layers.FindName("CONNECTORS");
+            if (connLayer1 == null)
+            {
+                connLayer1 = TheDocument.Layers.Add("CONNECTORS");
+            }
+            vdAttribDef attrText3 = null;
+            attrText3 = CreateAttrib(false,
+                string.Format("OUTCONN-{0}", settings.Position), output.Conn,
+                new VectorDraw.Geometry.gPoint(originX + MathEx.DivideByOneHundred(di.PinWidth) / 2.0, originY),
+                MathEx.DivideByOneHundred(di.TextHeight), "Connectors", "WC_CONNECTOR");
+
+            attrText3.HorJustify = VdConstHorJust.VdTextHMid;
+            attrText3.VerJustify = VdConstVerJust.VdTextVTop;
+            vdTextstyle textst4 = textStyles.FindName("WC_CONNECTOR");
+            if (textst4 == null)
+            {
+                textst4 = textStyles.Add("WC_CONNECTOR");
+            }
+            attrText3.Layer = connLayer1;
+            attrText3.Style = textst4;
+            attrText3.Invalidate();
+            settings.Block.Entities.AddItem(attrText3);
+            return points;
+        }
+    }
+}
