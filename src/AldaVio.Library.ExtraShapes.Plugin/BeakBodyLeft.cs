@@ -6,7 +6,6 @@ using AldaVio.BodyProviders;
 using VectorDraw.Professional.Constants;
 using CommonUtilities.ComponentModelEx;
 using System.ComponentModel;
-using CommonUtilities;
 using AldaVio.Enums;
 using AldaVio.GlobalDataAccess;
 namespace AldaVio.Library.ExtraShapes.Plugin

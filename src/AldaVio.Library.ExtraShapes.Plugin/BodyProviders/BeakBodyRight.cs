@@ -1,6 +1,5 @@
 using AldaVio.BodyProviders;
 
-using GlobalDAL;
 
 using AldaVio;
 using System.ComponentModel;

@@ -3,7 +3,6 @@ using System.Linq;
 
 using AldaVio.BodyProviders;
 
-using GlobalDAL;
 
 using AldaVio;
 using System.ComponentModel;
