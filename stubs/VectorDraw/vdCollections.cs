@@ -5,34 +5,28 @@ using VectorDraw.Professional.vdPrimaries;
 
 namespace VectorDraw.Professional.vdCollections
 {
-    public class vdLayers : List<vdLayer>
+    // Named items, found by name without regard to case.
+    public class vdNamedCollection<T> : List<T> where T : vdNamedObject, new()
     {
-        public vdLayer FindName(string name)
+        public T FindName(string name)
         {
-            return Find(layer => string.Equals(layer.Name, name, StringComparison.OrdinalIgnoreCase));
+            return Find(item => string.Equals(item.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
-        public vdLayer Add(string name)
+        public T Add(string name)
         {
-            vdLayer layer = new vdLayer { Name = name };
-            Add(layer);
-            return layer;
+            T item = new T { Name = name };
+            Add(item);
+            return item;
         }
     }
 
-    public class vdTextstyles : List<vdTextstyle>
+    public class vdLayers : vdNamedCollection<vdLayer>
     {
-        public vdTextstyle FindName(string name)
-        {
-            return Find(style => string.Equals(style.Name, name, StringComparison.OrdinalIgnoreCase));
-        }
+    }
 
-        public vdTextstyle Add(string name)
-        {
-            vdTextstyle style = new vdTextstyle { Name = name };
-            Add(style);
-            return style;
-        }
+    public class vdTextstyles : vdNamedCollection<vdTextstyle>
+    {
     }
 
     public class vdEntities : List<vdFigure>

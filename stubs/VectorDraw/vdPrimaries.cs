@@ -35,14 +35,17 @@ namespace VectorDraw.Professional.vdPrimaries
         }
     }
 
-    public class vdLayer
+    public class vdNamedObject
     {
         public string Name { get; set; }
     }
 
-    public class vdTextstyle
+    public class vdLayer : vdNamedObject
     {
-        public string Name { get; set; }
+    }
+
+    public class vdTextstyle : vdNamedObject
+    {
         public double Height { get; set; }
     }
 
