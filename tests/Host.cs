@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using AldaVio;
 using AldaVio.Enums;
@@ -31,9 +33,9 @@ namespace ExtraShapes.Tests
             return new DisplayPropertyInfoEx(PresetModes.None) { CreationMode = mode };
         }
 
-        public static void AssertPoints(System.Collections.Generic.IEnumerable<gPoint> points, params double[] xy)
+        public static void AssertPoints(IEnumerable<gPoint> points, params double[] xy)
         {
-            Assert.Equal(xy, points.SelectMany(p => new[] { p.x, p.y }).Select(v => System.Math.Round(v, 9)));
+            Assert.Equal(xy, points.SelectMany(p => new[] { p.x, p.y }).Select(v => Math.Round(v, 9)));
         }
     }
 }

@@ -74,7 +74,7 @@ namespace AldaVio.BodyProviders
         {
             BodyProviderConfig settings = new BodyProviderConfig { Width = 2, Height = 2, DisplayPropertyInfo = displayPropertyInfo, Block = new vdBlock() };
             Draw(settings);
-            List<List<gPoint>> outlines = settings.Block.Entities.OfType<vdPolyline>().Select(Outline).Where(o => o.Count > 1).ToList();
+            List<List<gPoint>> outlines = settings.Block.Entities.OfType<vdPolyline>().Select(Outline).ToList();
             Bitmap image = new Bitmap(width, height);
             using (Graphics graphics = Graphics.FromImage(image))
             {
@@ -109,7 +109,7 @@ namespace AldaVio.BodyProviders
                 // The sagitta (bulge x chord / 2) stands to the right of the chord for a counter-clockwise arc.
                 points.Add(new gPoint((start.x + end.x) / 2 + start.Bulge / 2 * (end.y - start.y), (start.y + end.y) / 2 - start.Bulge / 2 * (end.x - start.x)));
             }
-            if (closed && vertices.Count > 0)
+            if (closed)
                 points.Add(vertices[0]);
             return points;
         }
