@@ -56,7 +56,7 @@ static class Program
         foreach (InputPinProviderBase pin in library.TheListOfInputPortTypes)
             Show("Input pin " + pin.Name, block => ShowConnectionPoints(pin.Draw(new InputPortProviderConfig
             { Position = 1, OriginX = 0, OriginY = TopPortY, Input = input, DisplayPropertyInfo = Defaults(), Layer = layer, Block = block })));
-        Outputs output = new Outputs { Name = "Q", Conn = "J2", Type = "Logic", TagString = "Q_OUT" };
+        Outputs output = new Outputs { Name = "Q", Conn = "J2", TagString = "Q_OUT" };
         foreach (OutputPinProviderBase pin in library.TheListOfOuputPortTypes)
             Show("Output pin " + pin.Name, block => ShowConnectionPoints(pin.Draw(new OutputPortProviderConfig
             { Position = 1, OriginX = BodyWidth, OriginY = TopPortY, Output = output, DisplayPropertyInfo = Defaults(), Layer = layer, Block = block })));

@@ -31,7 +31,7 @@ namespace ExtraShapes.Tests
         vdEntities DrawOutput(string name, CreationModes mode, out gPoints points)
         {
             vdBlock block = new vdBlock();
-            Outputs output = new Outputs { Name = "Q", Conn = "J2", Type = "Logic", TagString = "Q_OUT" };
+            Outputs output = new Outputs { Name = "Q", Conn = "J2", TagString = "Q_OUT" };
             points = workspace.Library.TheListOfOuputPortTypes.Single(pin => pin.Name == name).Draw(new OutputPortProviderConfig
             { Position = 3, OriginX = 1, OriginY = 2, Output = output, DisplayPropertyInfo = Host.Display(mode), Layer = layer, Block = block });
             return block.Entities;

@@ -29,10 +29,7 @@ namespace AldaVio.Library.ExtraShapes.Plugin
 
             VectorDraw.Geometry.gPoints points = new VectorDraw.Geometry.gPoints();
 
-            string s = settings.Output.Name + "|" + settings.Output.Conn + "|" + settings.Output.Type;
-
-            vdAttribDef attrText1 = null;
-            attrText1 = CreateAttrib(true, string.Format("CP_OUT-{0}", settings.Position),
+            vdAttribDef attrText1 = CreateAttrib(true, string.Format("CP_OUT-{0}", settings.Position),
                 settings.GetCPName(), new VectorDraw.Geometry.gPoint(settings.OriginX + MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth), settings.OriginY),
                 MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight), "PINNAME");
 
@@ -102,8 +99,7 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             {
                 connLayer1 = TheDocument.Layers.Add("CONNECTORS");
             }
-            vdAttribDef attrText3 = null;
-            attrText3 = CreateAttrib(false,
+            vdAttribDef attrText3 = CreateAttrib(false,
                 string.Format("OUTCONN-{0}", settings.Position), output.Conn,
                 new VectorDraw.Geometry.gPoint(originX + MathEx.DivideByOneHundred(di.PinWidth) / 2.0, originY),
                 MathEx.DivideByOneHundred(di.TextHeight), "Connectors", "WC_CONNECTOR");

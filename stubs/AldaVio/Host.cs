@@ -175,7 +175,6 @@ namespace AldaVio.GlobalDataAccess
     {
         public string Name { get; set; }
         public string Conn { get; set; }
-        public string Type { get; set; }
         public string TagString { get; set; }
     }
 }

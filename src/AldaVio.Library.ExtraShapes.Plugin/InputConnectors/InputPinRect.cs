@@ -28,8 +28,7 @@ namespace AldaVio.Library.ExtraShapes.Plugin
 
             gPoints tp = new gPoints();
 
-            vdAttribDef termNum = null;
-            termNum = CreateAttrib(true, $"CP_IN-{settings.Position}", settings.GetCPName(), new gPoint(settings.OriginX - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth),
+            vdAttribDef termNum = CreateAttrib(true, $"CP_IN-{settings.Position}", settings.GetCPName(), new gPoint(settings.OriginX - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth),
                 settings.OriginY), MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight), "PINNAME");
 
             tp.Add(termNum.InsertionPoint);
@@ -104,8 +103,7 @@ namespace AldaVio.Library.ExtraShapes.Plugin
                 conlayer = TheDocument.Layers.Add("CONNECTORS");
             }
 
-            vdAttribDef att2 = null;
-            att2 = CreateAttrib(false, $"INCONN-{settings.Position}", port.Conn, new gPoint(originX - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth) / 2,
+            vdAttribDef att2 = CreateAttrib(false, $"INCONN-{settings.Position}", port.Conn, new gPoint(originX - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth) / 2,
                 originY), MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight), "Connectors", "WC_CONNECTOR");
 
             att2.HorJustify = VdConstHorJust.VdTextHorMid;
