@@ -37,15 +37,15 @@ namespace AldaVio.Library.ExtraShapes.Plugin
 
             settings.Block.Entities.Add(textLabel);
 
-            double winglerLength = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight) / 4;
+            double wingletLength = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight) / 4;
             double textBoxHeight = textLabel.BoundingBox.Height;
-            double textBoxLegth = settings.Height / 2 - textBoxHeight / 2;
+            double lineLength = settings.Height / 2 - textBoxHeight / 2;
 
             double topPortY;
             if (settings.TopPortY == settings.BottomPortY)
             {
                 topPortY = midpoint.y + MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.InputGroupSpacing)*1.5 - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight * 2);
-                textBoxLegth = (topPortY - (textBoxHeight /2+midpoint.y))- MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight)/2;
+                lineLength = (topPortY - (textBoxHeight /2+midpoint.y))- MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight)/2;
                 if (textBoxHeight >= MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.InputGroupSpacing) * 2) return;
             }
             else
@@ -58,29 +58,29 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             vdLine topLine = new vdLine(TheDocument);
             topLine.setDocumentDefaults();
             topLine.StartPoint = new gPoint(x, topPortY);
-            topLine.EndPoint = new gPoint(x, topPortY- textBoxLegth);
+            topLine.EndPoint = new gPoint(x, topPortY- lineLength);
             topLine.Layer = settings.Layer;
 
             settings.Block.Entities.Add(topLine);
             markerLine = new vdLine(TheDocument);
             markerLine.setDocumentDefaults();
             markerLine.StartPoint = new gPoint(x, topLine.StartPoint.y);
-            markerLine.EndPoint = new gPoint(x - winglerLength, markerLine.StartPoint.y + winglerLength);
+            markerLine.EndPoint = new gPoint(x - wingletLength, markerLine.StartPoint.y + wingletLength);
             markerLine.Layer = settings.Layer;
 
             settings.Block.Entities.Add(markerLine);
 
             var bottomLine = new vdLine(TheDocument);
             bottomLine.setDocumentDefaults();
-            bottomLine.StartPoint = new gPoint(x, topPortY - textBoxLegth - textBoxHeight - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight));
-            bottomLine.EndPoint = new gPoint(x, topPortY - textBoxLegth - textBoxHeight - textBoxLegth - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight));
+            bottomLine.StartPoint = new gPoint(x, topPortY - lineLength - textBoxHeight - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight));
+            bottomLine.EndPoint = new gPoint(x, topPortY - lineLength - textBoxHeight - lineLength - MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.TextHeight));
             bottomLine.Layer = settings.Layer;
 
             settings.Block.Entities.Add(bottomLine);
             markerLine = new vdLine(TheDocument);
             markerLine.setDocumentDefaults();
             markerLine.StartPoint = new gPoint(x, bottomLine.EndPoint.y);
-            markerLine.EndPoint = new gPoint(x - winglerLength, bottomLine.EndPoint.y - winglerLength);
+            markerLine.EndPoint = new gPoint(x - wingletLength, bottomLine.EndPoint.y - wingletLength);
             markerLine.Layer = settings.Layer;
 
             settings.Block.Entities.Add(markerLine);
