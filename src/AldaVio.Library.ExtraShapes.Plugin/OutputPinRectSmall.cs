@@ -36,25 +36,25 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             points.Add(attrText1.InsertionPoint);
             settings.Block.Entities.AddItem(attrText1);
 
-            double halfSpacing = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinSpacing) / 4.0;
+            double offset = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinSpacing) / 4.0;
 
-            vdRect hreg = new vdRect(TheDocument);
+            vdRect rect = new vdRect(TheDocument);
             
-            hreg.setDocumentDefaults();
-            hreg.InsertionPoint = new VectorDraw.Geometry.gPoint(settings.OriginX, settings.OriginY - halfSpacing);
-            hreg.Height = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinSpacing / 2.0);
+            rect.setDocumentDefaults();
+            rect.InsertionPoint = new VectorDraw.Geometry.gPoint(settings.OriginX, settings.OriginY - offset);
+            rect.Height = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinSpacing / 2.0);
             
-            hreg.Width = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth);
+            rect.Width = MathEx.DivideByOneHundred(settings.DisplayPropertyInfo.PinWidth);
             
-            hreg.Layer = settings.Layer;
-            settings.Block.Entities.AddItem(hreg);
+            rect.Layer = settings.Layer;
+            settings.Block.Entities.AddItem(rect);
 
             
-            vdCircle origin = new vdCircle(TheDocument);
-            origin.Center = attrText1.InsertionPoint;
-            origin.Radius = .025;
-            origin.HatchProperties = new vdHatchProperties(VdConstFill.VdFillModeSolid);
-            settings.Block.Entities.Add(origin);
+            vdCircle dotCircle = new vdCircle(TheDocument);
+            dotCircle.Center = attrText1.InsertionPoint;
+            dotCircle.Radius = .025;
+            dotCircle.HatchProperties = new vdHatchProperties(VdConstFill.VdFillModeSolid);
+            settings.Block.Entities.Add(dotCircle);
 
             DisplayPropertyInfo di = settings.DisplayPropertyInfo;
             Outputs output = settings.Output;
@@ -75,13 +75,13 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             attrText2.HorJustify = VdConstHorJust.VdTextHRight;
             attrText2.VerJustify = VdConstVerJust.VdTextVTop;
             attrText2.InVisibleMode = false;
-            vdLayer attTxtLayer1 = TheDocument.Layers.FindName("PINNAME");
-            if (attTxtLayer1 == null)
+            vdLayer pinNameLayer = TheDocument.Layers.FindName("PINNAME");
+            if (pinNameLayer == null)
             {
                 TheDocument.Layers.Add("PINNAME");
-                attTxtLayer1 = TheDocument.Layers.FindName("PINNAME");
+                pinNameLayer = TheDocument.Layers.FindName("PINNAME");
             }
-            attrText2.Layer = attTxtLayer1;
+            attrText2.Layer = pinNameLayer;
             attrText2.Invalidate();
             VectorDraw.Professional.vdCollections.vdTextstyles textStyles = TheDocument.TextStyles;
             vdTextstyle textst = textStyles.FindName("WC_PIN");
@@ -94,10 +94,10 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             settings.Block.Entities.AddItem(attrText2);
 
 
-            vdLayer connLayer1 = TheDocument.Layers.FindName("CONNECTORS");
-            if (connLayer1 == null)
+            vdLayer connLayer = TheDocument.Layers.FindName("CONNECTORS");
+            if (connLayer == null)
             {
-                connLayer1 = TheDocument.Layers.Add("CONNECTORS");
+                connLayer = TheDocument.Layers.Add("CONNECTORS");
             }
             vdAttribDef attrText3 = CreateAttrib(false,
                 string.Format("OUTCONN-{0}", settings.Position), output.Conn,
@@ -106,15 +106,15 @@ namespace AldaVio.Library.ExtraShapes.Plugin
 
             attrText3.HorJustify = VdConstHorJust.VdTextHMid;
             attrText3.VerJustify = VdConstVerJust.VdTextVTop;
-            vdTextstyle textst4 = textStyles.FindName("WC_CONNECTOR");
-            if (textst4 == null)
+            vdTextstyle connStyle = textStyles.FindName("WC_CONNECTOR");
+            if (connStyle == null)
             {
-                textst4 = textStyles.Add("WC_CONNECTOR");
-                textst4.Height = MathEx.DivideByOneHundred(di.TextHeight);
+                connStyle = textStyles.Add("WC_CONNECTOR");
+                connStyle.Height = MathEx.DivideByOneHundred(di.TextHeight);
             }
-            textst4.Height = MathEx.DivideByOneHundred(di.TextHeight);
-            attrText3.Layer = connLayer1;
-            attrText3.Style = textst4;
+            connStyle.Height = MathEx.DivideByOneHundred(di.TextHeight);
+            attrText3.Layer = connLayer;
+            attrText3.Style = connStyle;
             attrText3.Invalidate();
             settings.Block.Entities.AddItem(attrText3);
             return points;
