@@ -110,7 +110,6 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             if (connStyle == null)
             {
                 connStyle = textStyles.Add("WC_CONNECTOR");
-                connStyle.Height = MathEx.DivideByOneHundred(di.TextHeight);
             }
             connStyle.Height = MathEx.DivideByOneHundred(di.TextHeight);
             attrText3.Layer = connLayer;
