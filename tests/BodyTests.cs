@@ -64,7 +64,7 @@ namespace ExtraShapes.Tests
         {
             vdPolyline outline = Draw("Beak-Left", 2, 3);
             Host.AssertPoints(outline.VertexList, 0, 0, 2, 0, 2, 3, 0, 3, 0, 2.75, -1, 2.25, 0, 1.75);
-            Assert.Equal(VectorDraw.Professional.Constants.VdConstPlineFlag.Closed, outline.Flag);
+            Assert.Equal(VectorDraw.Professional.Constants.VdConstPlineFlag.VdPlineFlagClosed, outline.Flag);
 
             Action<BodyProviderBase> middle = body =>
             {

@@ -104,7 +104,7 @@ namespace AldaVio.Library.ExtraShapes.Plugin
                 new VectorDraw.Geometry.gPoint(originX + MathEx.DivideByOneHundred(di.PinWidth) / 2.0, originY),
                 MathEx.DivideByOneHundred(di.TextHeight), "Connectors", "WC_CONNECTOR");
 
-            attrText3.HorJustify = VdConstHorJust.VdTextHMid;
+            attrText3.HorJustify = VdConstHorJust.VdTextHorMid;
             attrText3.VerJustify = VdConstVerJust.VdTextVTop;
             vdTextstyle connStyle = textStyles.FindName("WC_CONNECTOR");
             if (connStyle == null)

@@ -97,7 +97,7 @@ namespace AldaVio.BodyProviders
         static List<gPoint> Outline(vdPolyline polyline)
         {
             Vertexes vertices = polyline.VertexList;
-            bool closed = polyline.Flag == VdConstPlineFlag.Closed;
+            bool closed = polyline.Flag == VdConstPlineFlag.VdPlineFlagClosed;
             List<gPoint> points = new List<gPoint>();
             for (int i = 0; i < vertices.Count; i++)
             {

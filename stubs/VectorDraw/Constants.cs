@@ -3,15 +3,13 @@ namespace VectorDraw.Professional.Constants
 {
     public enum VdConstPlineFlag
     {
-        Closed = 1,
-        VdPlineFlagClosed = Closed
+        VdPlineFlagClosed = 1
     }
 
     public enum VdConstHorJust
     {
         VdTextHorLeft,
         VdTextHorMid,
-        VdTextHMid = VdTextHorMid,
         VdTextHRight
     }
 

@@ -16,7 +16,7 @@ namespace VectorDraw.Professional.vdFigures
         public void FilletRadius(double radius)
         {
             int count = VertexList.Count;
-            bool closed = Flag == VdConstPlineFlag.Closed;
+            bool closed = Flag == VdConstPlineFlag.VdPlineFlagClosed;
             Vertexes filleted = new Vertexes();
             for (int i = 0; i < count; i++)
             {

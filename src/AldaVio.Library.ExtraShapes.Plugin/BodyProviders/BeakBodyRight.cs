@@ -94,7 +94,7 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             pline.PenWidth = MathEx.DivideByOneHundred(dpi.BodyPenWidth);
             pline.Layer = settings.Layer;
             pline.PenColor.ColorFlag = VectorDraw.Professional.vdObjects.vdColor.ColorType.LayerColor;
-            pline.Flag = VectorDraw.Professional.Constants.VdConstPlineFlag.Closed;
+            pline.Flag = VectorDraw.Professional.Constants.VdConstPlineFlag.VdPlineFlagClosed;
 
             settings.Block.Entities.AddItem(pline);
 

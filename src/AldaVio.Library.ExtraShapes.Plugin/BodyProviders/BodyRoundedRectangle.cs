@@ -76,7 +76,7 @@ namespace AldaVio.Library.ExtraShapes.Plugin
 
             pline.PenWidth = MathEx.DivideByOneHundred(dpi.BodyPenWidth);
             pline.Layer = settings.Layer;
-            pline.Flag = VectorDraw.Professional.Constants.VdConstPlineFlag.Closed;
+            pline.Flag = VectorDraw.Professional.Constants.VdConstPlineFlag.VdPlineFlagClosed;
             
 
             
