@@ -68,8 +68,8 @@ namespace AldaVio.Library.ExtraShapes.Plugin
             e.TheListOfOuputPortTypes.Add(oSmallPin);
 
 
-            ArrowXCirclePlusRect mtmp = new ArrowXCirclePlusRect(e.TheListOfMarkers.TheDocument);
-            e.TheListOfMarkers.Add(mtmp);
+            ArrowXCirclePlusRect arrowMarker = new ArrowXCirclePlusRect(e.TheListOfMarkers.TheDocument);
+            e.TheListOfMarkers.Add(arrowMarker);
 
 
             InputGroupMarkerVerticalLineWGroupTextAndWinglets igm = new InputGroupMarkerVerticalLineWGroupTextAndWinglets(e.TheListOfInputGroupMarkers.TheDocument);
